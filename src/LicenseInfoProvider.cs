@@ -32,7 +32,7 @@ public sealed class LicenseInfoProvider : Pelmeto.Utils.GloU
         strAdLicZ1 = strAdLicZ1 + dane[DataSchema.SettingsFields.UsLicKodPt.ToString()] + " " + dane[DataSchema.SettingsFields.UsLicMiejsc.ToString()];
         if (strAdLicZ1.Length == 1) { strAdLicZ1 = string.Empty; }
         int nrLic = int.Parse(Pelmeto.Utils.PasswordCipher.OdKoduj(dane[DataSchema.SettingsFields.UsLicNr.ToString()].ToString()));
-        string strNrLic = nrLic.ToString("yyMMdd");
+        string strNrLic = nrLic.ToString("X");
         if (strNrLic.Substring(3, 3) == "000") { strNrLic += "00"; }
         string strAdLicZ2 = dane[DataSchema.SettingsFields.UsLicNip.ToString()].ToString();
         if (strAdLicZ2.Length > 0) { strAdLicZ2 = "NIP " + strAdLicZ2; }

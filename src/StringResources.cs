@@ -13,6 +13,7 @@ internal static partial class StringResources {
 		int baseValue = 1797644809;
 		int mask = baseValue ^ -398942433;
 		StringResources.table = new StringResources.StringTable(baseValue + 402103714 ^ mask);
+		StringResources.LoadTable();
 		int skipFrames = 1;
 		System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace(skipFrames, false);
 		skipFrames--;

@@ -36,7 +36,7 @@ public sealed class AlgorithmSettingsForm : FrmStandart
 
         string
         sel = "select * from " + AppConstants.Zzzqa_Kfpz_Ustawienia
-        + " where UsIdOpe=" + DataSchema.SettingsFields.UsId;
+        + " where UsId=" + DataSchema.SettingsFields.UsId;
         DataRow drW = MsSqlU.ExeComToDataRow(sel);
 
         lueAlg.EditValue = drW[DataSchema.SettingsFields.UsAlgorytmKfs.ToString()];
@@ -54,7 +54,7 @@ public sealed class AlgorithmSettingsForm : FrmStandart
                         string
                    tx = "update " + AppConstants.Zzzqa_Kfpz_Ustawienia + " set "
                    + DataSchema.SettingsFields.UsAlgorytmKfs + "=" + Convert.ToInt32(lueAlg.EditValue)
-                   + " where UsIdOpe=" + DataSchema.SettingsFields.UsId;
+                   + " where UsId=" + DataSchema.SettingsFields.UsId;
 
                         e.Cancel = !MsSqlU.ExeCom(tx);
 

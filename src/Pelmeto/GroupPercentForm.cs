@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using QUtils;
 
 using Pelmeto.Utils;
-using Pelmeto.BLL;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
