@@ -14,14 +14,22 @@ static class Program
     [STAThread]
     static void Main(string[] args)
     {
-        MsSqlU.Connection = new SqlConnection(ConfigurationManager.ConnectionStrings["Kfpz"].ConnectionString);
-        MsSqlU.Connection.Open();
-        DbSetupHelper.EnsureSettings();
-        if (!DbSetupHelper.CheckAppVersion())
+        if (!Start(ConfigurationManager.ConnectionStrings["Kfpz"].ConnectionString))
             return;
         Form dialog = CreateDialog(args);
         if (dialog.ShowDialog() == DialogResult.OK && dialog is SalesInvoiceFilterForm filter)
             WriteSelection(filter, Console.Out);
+    }
+
+    /// <summary>
+    /// Łączy z bazą firmy, zakłada i aktualizuje tabele programu; false, gdy baza nie pasuje do programu
+    /// </summary>
+    internal static bool Start(string connectionString)
+    {
+        MsSqlU.Connection = new SqlConnection(connectionString);
+        MsSqlU.Connection.Open();
+        DbSetupHelper.EnsureSettings();
+        return DbSetupHelper.CheckAppVersion();
     }
 
     internal static Form CreateDialog(string[] args)

@@ -40,7 +40,7 @@ namespace SqlServer
             {
                 try
                 {
-                    string dir = Path.GetDirectoryName(typeof(TdsServer).Assembly.Location);
+                    string dir = AppDomain.CurrentDomain.BaseDirectory;
                     RunScript(Path.Combine(dir, "Kfpz.sql"));
                     RunScript(Path.Combine(dir, "host.sql"));
                 }
