@@ -1,0 +1,74 @@
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Pelmeto;
+using Pelmeto.Utils;
+using Xunit;
+
+namespace Kfpz.Tests
+{
+    public class GroupPercentFormTests
+    {
+        static DataTable Groups(Form form) => (DataTable)Ui.Field<GridPodstawowy>(form, "gridGroups").DataSource;
+
+        [Fact]
+        public void SetsThePercentOnCheckedGroupsAndSaves()
+        {
+            using (Database db = new Database())
+            using (Ui ui = new Ui())
+            {
+                Form form = Program.CreateDialog(new[] { "GroupPercentForm" });
+                Ui.Show(form, () =>
+                {
+                    DataTable groups = Groups(form);
+                    Assert.Equal(new[] { "(bez grupy)", "Artykuły biurowe", "Bez rabatu KFPZ", "Chemia gospodarcza", "Papier", "Rabat KFPZ" },
+                        groups.Rows.Cast<DataRow>().Select(r => (string)r["Grupa"]));
+                    Ui.ClickCell(Ui.Field<GridPodstawowy>(form, "gridGroups"), "WYBRANO", 1);
+                    Ui.ClickCell(Ui.Field<GridPodstawowy>(form, "gridGroups"), "WYBRANO", 4);
+                    Ui.Field<SpinEdit>(form, "spinPercent").EditValue = 12.5m;
+                    Ui.ClickLink(Ui.Field<HyperLinkEdit>(form, "linkApply"));
+                    Assert.Equal(new[] { 0m, 12.5m, 0m, 0m, 12.5m, 0m }, groups.Rows.Cast<DataRow>().Select(r => System.Convert.ToDecimal(r["PgProcent"])));
+                    Ui.ClickOk(form);
+                });
+                Assert.Empty(ui.Messages);
+                Assert.Equal(new[] { "0:0.00", "1:12.50", "2:0.00", "3:12.50", "4:0.00", "5:0.00" },
+                    db.Rows("select PgIdGrupy, PgProcent from Zzzqa_Kfpz_ProcGrupy order by PgIdGrupy").Rows.Cast<DataRow>().Select(r => r[0] + ":" + ConvertU.ToSqlNumber(r[1])));
+            }
+        }
+
+        [Fact]
+        public void SecondSaveUpdatesAndDropsRemovedGroups()
+        {
+            using (Database db = new Database())
+            using (Ui ui = new Ui())
+            {
+                db.Execute("insert into Zzzqa_Kfpz_ProcGrupy (PgIdGrupy, PgProcent) values (3, 7.5)");
+                db.Execute("insert into Zzzqa_Kfpz_ProcGrupy (PgIdGrupy, PgProcent) values (9, 1)");
+                Form form = Program.CreateDialog(new[] { "GroupPercentForm" });
+                Ui.Show(form, () =>
+                {
+                    DataRow paper = Groups(form).Rows.Cast<DataRow>().Single(r => (string)r["Grupa"] == "Papier");
+                    Assert.Equal(7.5m, System.Convert.ToDecimal(paper["PgProcent"]));
+                    paper["PgProcent"] = 8m;
+                    Ui.ClickOk(form);
+                });
+                Assert.Equal(new[] { "0:0.00", "1:0.00", "2:0.00", "3:8.00", "4:0.00", "5:0.00" },
+                    db.Rows("select PgIdGrupy, PgProcent from Zzzqa_Kfpz_ProcGrupy order by PgIdGrupy").Rows.Cast<DataRow>().Select(r => r[0] + ":" + ConvertU.ToSqlNumber(r[1])));
+            }
+        }
+
+        [Fact]
+        public void LinkWithNoCheckedGroupWarns()
+        {
+            using (Database db = new Database())
+            using (Ui ui = new Ui())
+            {
+                Form form = Program.CreateDialog(new[] { "GroupPercentForm" });
+                Ui.Show(form, () => Ui.ClickLink(Ui.Field<HyperLinkEdit>(form, "linkApply")));
+                Assert.Equal(new[] { "Zaznacz przynajmniej jedną grupę." }, ui.Messages);
+                Assert.Equal(0, db.Value("select count(*) from Zzzqa_Kfpz_ProcGrupy"));
+            }
+        }
+    }
+}
