@@ -259,7 +259,7 @@ namespace DevExpress.XtraEditors
             box.MaxDropDownItems = p.DropDownRows;
             widths = p.Columns.Select(c => c.Width > 0 && p.BestFitMode == BestFitMode.None ? c.Width
                 : rows.Select(r => TextRenderer.MeasureText(Convert.ToString(RepositoryItemLookUpEdit.Field(r, c.FieldName)), Font).Width + 8).DefaultIfEmpty(0).Max()).ToArray();
-            box.DropDownWidth = Math.Max(Width, widths.Sum());
+            box.DropDownWidth = Math.Max(1, Math.Max(Width, widths.Sum()));
         }
 
         protected override void ShowValue() => box.SelectedIndex = Properties.IndexOf(rows, EditValue);
