@@ -21,7 +21,6 @@ namespace SqlServer
         static readonly Regex Identity = new Regex(@"\s+\[?int\]?\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)(\s+NOT\s+NULL)?", I);
         static readonly Regex PkConstraint = new Regex(@",\s*CONSTRAINT\s+\S+\s+PRIMARY\s+KEY(\s+(NON)?CLUSTERED)?\s*\([^)]*\)", I);
         static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", I);
-        static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", I);
         static readonly Regex TranCount = new Regex(@"@@trancount", I);
 
         // The batch as SQLite statements.
@@ -60,7 +59,6 @@ namespace SqlServer
             if (Identity.IsMatch(s))
                 s = PkConstraint.Replace(Identity.Replace(s, " INTEGER PRIMARY KEY AUTOINCREMENT"), "");
             s = IsNull.Replace(s, "IFNULL(");
-            s = GetDate.Replace(s, "datetime('now','localtime')");
             return TranCount.Replace(s, "0");
         }
 

@@ -13,18 +13,8 @@ namespace Pelmeto.Utils
 
         public FrmStandart()
         {
-            btnOk = new Button();
-            btnOk.Name = "btnOk";
-            btnOk.Text = "OK";
-            btnOk.DialogResult = DialogResult.OK;
-            btnOk.Size = new Size(75, 23);
-            btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnCancel = new Button();
-            btnCancel.Name = "btnCancel";
-            btnCancel.Text = "Anuluj";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Size = new Size(75, 23);
-            btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnOk = NewButton("btnOk", "OK", DialogResult.OK);
+            btnCancel = NewButton("btnCancel", "Anuluj", DialogResult.Cancel);
             Controls.Add(btnOk);
             Controls.Add(btnCancel);
             AcceptButton = btnOk;
@@ -34,6 +24,17 @@ namespace Pelmeto.Utils
             MaximizeBox = false;
             MinimizeBox = false;
             ShowIcon = false;
+        }
+
+        static Button NewButton(string name, string text, DialogResult result)
+        {
+            Button button = new Button();
+            button.Name = name;
+            button.Text = text;
+            button.DialogResult = result;
+            button.Size = new Size(75, 23);
+            button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            return button;
         }
     }
 }
