@@ -12,6 +12,9 @@ namespace Kfpz.Tests
     {
         static DataTable Groups(Form form) => (DataTable)Ui.Field<GridPodstawowy>(form, "gridGroups").DataSource;
 
+        static string[] Saved(Database db) =>
+            db.Rows("select PgIdGrupy, PgProcent from Zzzqa_Kfpz_ProcGrupy order by PgIdGrupy").Rows.Cast<DataRow>().Select(r => r[0] + ":" + ConvertU.ToSqlNumber(r[1])).ToArray();
+
         [Fact]
         public void SetsThePercentOnCheckedGroupsAndSaves()
         {
@@ -32,8 +35,7 @@ namespace Kfpz.Tests
                     Ui.ClickOk(form);
                 });
                 Assert.Empty(ui.Messages);
-                Assert.Equal(new[] { "0:0.00", "1:12.50", "2:0.00", "3:12.50", "4:0.00", "5:0.00" },
-                    db.Rows("select PgIdGrupy, PgProcent from Zzzqa_Kfpz_ProcGrupy order by PgIdGrupy").Rows.Cast<DataRow>().Select(r => r[0] + ":" + ConvertU.ToSqlNumber(r[1])));
+                Assert.Equal(new[] { "0:0.00", "1:12.50", "2:0.00", "3:12.50", "4:0.00", "5:0.00" }, Saved(db));
             }
         }
 
@@ -53,8 +55,7 @@ namespace Kfpz.Tests
                     paper["PgProcent"] = 8m;
                     Ui.ClickOk(form);
                 });
-                Assert.Equal(new[] { "0:0.00", "1:0.00", "2:0.00", "3:8.00", "4:0.00", "5:0.00" },
-                    db.Rows("select PgIdGrupy, PgProcent from Zzzqa_Kfpz_ProcGrupy order by PgIdGrupy").Rows.Cast<DataRow>().Select(r => r[0] + ":" + ConvertU.ToSqlNumber(r[1])));
+                Assert.Equal(new[] { "0:0.00", "1:0.00", "2:0.00", "3:8.00", "4:0.00", "5:0.00" }, Saved(db));
             }
         }
 
