@@ -112,7 +112,7 @@ namespace DevExpress.XtraEditors
 
     public class SpinEdit : BaseEdit
     {
-        readonly NumericUpDown box = new NumericUpDown { Minimum = decimal.MinValue, Maximum = decimal.MaxValue };
+        readonly SpinBox box = new SpinBox { Minimum = decimal.MinValue, Maximum = decimal.MaxValue };
 
         public SpinEdit() : base(new RepositoryItemSpinEdit())
         {
@@ -143,6 +143,19 @@ namespace DevExpress.XtraEditors
         {
             if (EditValue == null) box.Text = "";
             else box.Value = Properties.Clamp(Value);
+        }
+
+        /// <summary>
+        /// Mono's NumericUpDown leaves its text marked as its own when it writes the text the box already shows,
+        /// so the next character typed would not count as the user's edit.
+        /// </summary>
+        class SpinBox : NumericUpDown
+        {
+            protected override void UpdateEditText()
+            {
+                base.UpdateEditText();
+                ChangingText = false;
+            }
         }
     }
 

@@ -29,13 +29,17 @@ namespace Kfpz.Tests
                         groups.Rows.Cast<DataRow>().Select(r => (string)r["Grupa"]));
                     Ui.ClickCell(Ui.Field<GridPodstawowy>(form, "gridGroups"), "WYBRANO", 1);
                     Ui.ClickCell(Ui.Field<GridPodstawowy>(form, "gridGroups"), "WYBRANO", 4);
-                    Ui.Field<SpinEdit>(form, "spinPercent").EditValue = 12.5m;
+                    TextBox percent = Ui.Field<SpinEdit>(form, "spinPercent").Controls[0].Controls.OfType<TextBox>().Single();
+                    percent.Focus();
+                    percent.SelectAll();
+                    percent.SelectedText = "4";
+                    Ui.Field<HyperLinkEdit>(form, "linkApply").Focus();
                     Ui.ClickLink(Ui.Field<HyperLinkEdit>(form, "linkApply"));
-                    Assert.Equal(new[] { 0m, 12.5m, 0m, 0m, 12.5m, 0m }, groups.Rows.Cast<DataRow>().Select(r => System.Convert.ToDecimal(r["PgProcent"])));
+                    Assert.Equal(new[] { 0m, 4m, 0m, 0m, 4m, 0m }, groups.Rows.Cast<DataRow>().Select(r => System.Convert.ToDecimal(r["PgProcent"])));
                     Ui.ClickOk(form);
                 });
                 Assert.Empty(ui.Messages);
-                Assert.Equal(new[] { "0:0.00", "1:12.50", "2:0.00", "3:12.50", "4:0.00", "5:0.00" }, Saved(db));
+                Assert.Equal(new[] { "0:0.00", "1:4.00", "2:0.00", "3:4.00", "4:0.00", "5:0.00" }, Saved(db));
             }
         }
 
