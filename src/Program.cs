@@ -35,6 +35,7 @@ static class Program
     internal static Form CreateDialog(string[] args)
     {
         string argument = args.Length > 1 ? args[1] : string.Empty;
+        if (args.Length == 0) args = new[] { string.Empty };
         switch (args[0])
         {
             case "AboutForm": return new AboutForm();

@@ -14,7 +14,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum ButtonPredefines { Combo }
     public enum BorderStyles { Default, NoBorder }
-    public enum SearchMode { OnlyInPopup, AutoComplete }
+    public enum SearchMode { AutoComplete }
     public enum BestFitMode { None, BestFitResizePopup }
 
     public class EditorButton
@@ -241,12 +241,6 @@ namespace DevExpress.XtraEditors.Repository
             DataRow[] rows = Rows;
             int index = IndexOf(rows, value);
             return index < 0 ? nullText : RowText(rows[index]);
-        }
-
-        internal object GetValue(string text)
-        {
-            DataRow row = Rows.FirstOrDefault(r => RowText(r) == text);
-            return row == null ? null : Field(row, valueMember);
         }
     }
 }

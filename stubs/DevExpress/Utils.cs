@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace DevExpress.Utils
 {
     public enum DefaultBoolean { Default, True, False }
-    public enum HorzAlignment { Default, Near, Center, Far }
-    public enum WordWrap { Default, NoWrap, Wrap }
+    public enum HorzAlignment { Default, Center, Far }
+    public enum WordWrap { Default, Wrap }
     public enum FormatType { None, Numeric }
 
     public abstract class BaseOptions

@@ -10,7 +10,7 @@ namespace SqlServer
 {
     sealed class TdsColumn
     {
-        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, MoneyN = 0x6E, DateTimeN = 0x6F, DecimalN = 0x6A, NumericN = 0x6C, NVarChar = 0xE7, NChar = 0xEF;
+        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, MoneyN = 0x6E, DateTimeN = 0x6F, DecimalN = 0x6A, NVarChar = 0xE7;
         public string Name;
         public byte Type, Precision, Scale;
         public int Length;        // bytes; 0xFFFF for NVARCHAR(MAX)
@@ -202,8 +202,8 @@ namespace SqlServer
             {
                 p += 6;   // user type, flags
                 var c = new TdsColumn { Type = d[p++] };
-                if (c.Type == TdsColumn.NVarChar || c.Type == TdsColumn.NChar) { c.Length = UShort(); p += 5; }
-                else if (c.Type == TdsColumn.DecimalN || c.Type == TdsColumn.NumericN) { c.Length = d[p++]; c.Precision = d[p++]; c.Scale = d[p++]; }
+                if (c.Type == TdsColumn.NVarChar) { c.Length = UShort(); p += 5; }
+                else if (c.Type == TdsColumn.DecimalN) { c.Length = d[p++]; c.Precision = d[p++]; c.Scale = d[p++]; }
                 else c.Length = d[p++];
                 int n = d[p++] * 2;
                 c.Name = Encoding.Unicode.GetString(d, p, n);
@@ -215,7 +215,7 @@ namespace SqlServer
 
         object Value(TdsColumn c)
         {
-            if (c.Type == TdsColumn.NVarChar || c.Type == TdsColumn.NChar)
+            if (c.Type == TdsColumn.NVarChar)
             {
                 if (c.Length == 0xFFFF)
                 {
@@ -237,13 +237,11 @@ namespace SqlServer
             {
                 case TdsColumn.IntN: return l == 1 ? d[at] : l == 2 ? BitConverter.ToInt16(d, at) : l == 4 ? BitConverter.ToInt32(d, at) : BitConverter.ToInt64(d, at);
                 case TdsColumn.BitN: return d[at] != 0;
-                case TdsColumn.FltN: return l == 4 ? BitConverter.ToSingle(d, at) : BitConverter.ToDouble(d, at);
-                case TdsColumn.MoneyN: return (l == 4 ? BitConverter.ToInt32(d, at) : (long)BitConverter.ToInt32(d, at) << 32 | BitConverter.ToUInt32(d, at + 4)) / 10000m;
+                case TdsColumn.FltN: return BitConverter.ToDouble(d, at);
+                case TdsColumn.MoneyN: return ((long)BitConverter.ToInt32(d, at) << 32 | BitConverter.ToUInt32(d, at + 4)) / 10000m;
                 case TdsColumn.DateTimeN:
-                    return l == 4 ? Epoch.AddDays(BitConverter.ToUInt16(d, at)).AddMinutes(BitConverter.ToUInt16(d, at + 2))
-                        : Epoch.AddDays(BitConverter.ToInt32(d, at)).AddTicks(BitConverter.ToUInt32(d, at + 4) * 100000L / 3);
+                    return Epoch.AddDays(BitConverter.ToInt32(d, at)).AddTicks(BitConverter.ToUInt32(d, at + 4) * 100000L / 3);
                 case TdsColumn.DecimalN:
-                case TdsColumn.NumericN:
                     var data = new int[4];
                     for (int i = 0; i < (l - 1) / 4; i++) data[i] = BitConverter.ToInt32(d, at + 1 + 4 * i);
                     return new SqlDecimal(c.Precision, c.Scale, d[at] == 1, data).Value;
