@@ -188,6 +188,7 @@ namespace Pelmeto
 
         private void GroupPercentForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            bool transaction = false;
             try
             {
                 if (DialogResult != DialogResult.OK)
@@ -220,7 +221,8 @@ namespace Pelmeto
                     deleteSql = string.Concat(deleteSql, StringResources.DecryptString(-1848801380), row[StringResources.DecryptString(-1848787990)]);
                 }
                 deleteSql += StringResources.DecryptString(-1848802139);
-                MsSqlU.ExeCom(deleteSql);
+                transaction = MsSqlU.ExeCom("begin transaction");
+                bool saved = transaction && MsSqlU.ExeCom(deleteSql);
 
                 foreach (DataRow row in table.Rows)
                 {
@@ -254,14 +256,20 @@ namespace Pelmeto
                             StringResources.DecryptString(-1848788391),
                             row[DataSchema.GroupPercentFields.PgId.ToString()] });
                     }
-                    MsSqlU.ExeCom(sql);
+                    saved = saved && MsSqlU.ExeCom(sql);
                 }
+                if (saved && MsSqlU.ExeCom("commit transaction"))
+                    transaction = false;
+                else
+                    e.Cancel = true;
             }
             catch (Exception ex)
             {
                 MsgU.ErrorStandart(ex.Message);
                 e.Cancel = true;
             }
+            if (transaction)
+                MsSqlU.ExeCom("rollback transaction");
         }
 
         private void linkApply_OpenLink(object sender, OpenLinkEventArgs e)

@@ -64,6 +64,31 @@ namespace Kfpz.Tests
         }
 
         [Fact]
+        public void RowRefusedByTheDatabaseSavesNothingAndTheRetrySavesEachGroupOnce()
+        {
+            using (Database db = new Database())
+            using (Ui ui = new Ui())
+            {
+                db.Execute("drop table Zzzqa_Kfpz_ProcGrupy");
+                db.Execute("create table Zzzqa_Kfpz_ProcGrupy (PgId int identity(1,1) not null, PgIdGrupy int not null, PgProcent decimal(10,2) not null check (PgProcent <= 100), constraint PK_Zzzqa_Kfpz_ProcGrupy primary key (PgId))");
+                Form form = Program.CreateDialog(new[] { "GroupPercentForm" });
+                DialogResult result = Ui.Show(form, () =>
+                {
+                    DataRow paper = Groups(form).Rows.Cast<DataRow>().Single(r => (string)r["Grupa"] == "Papier");
+                    paper["PgProcent"] = 150m;
+                    Ui.ClickOk(form);
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                    Assert.Empty(Saved(db));
+                    paper["PgProcent"] = 50m;
+                    Ui.ClickOk(form);
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Single(ui.Messages);
+                Assert.Equal(new[] { "0:0.00", "1:0.00", "2:0.00", "3:50.00", "4:0.00", "5:0.00" }, Saved(db));
+            }
+        }
+
+        [Fact]
         public void LinkWithNoCheckedGroupWarns()
         {
             using (Database db = new Database())
