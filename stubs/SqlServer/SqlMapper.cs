@@ -22,6 +22,7 @@ namespace SqlServer
         static readonly Regex PkConstraint = new Regex(@",\s*CONSTRAINT\s+\S+\s+PRIMARY\s+KEY(\s+(NON)?CLUSTERED)?\s*\([^)]*\)", I);
         static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", I);
         static readonly Regex TranCount = new Regex(@"@@trancount", I);
+        static readonly Regex OutputInserted = new Regex(@"^(UPDATE\s.*?)\s+OUTPUT\s+INSERTED\.(\w+)(.*)$", I);
 
         // The batch as SQLite statements.
         public static List<string> Map(string batch)
@@ -59,6 +60,7 @@ namespace SqlServer
             if (Identity.IsMatch(s))
                 s = PkConstraint.Replace(Identity.Replace(s, " INTEGER PRIMARY KEY AUTOINCREMENT"), "");
             s = IsNull.Replace(s, "IFNULL(");
+            s = OutputInserted.Replace(s, "$1$3 RETURNING $2");
             return TranCount.Replace(s, "0");
         }
 

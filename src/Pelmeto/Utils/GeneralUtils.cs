@@ -34,8 +34,7 @@ namespace Pelmeto.Utils
         /// </summary>
         public static int idNext(string table)
         {
-            MsSqlU.ExeCom("update ins_ident set ido_wartosc = ido_wartosc + 1 where ido_nazwa = '" + table + "'");
-            return MsSqlU.ExeComToInt("select ido_wartosc from ins_ident where ido_nazwa = '" + table + "'");
+            return MsSqlU.ExeComToInt("update ins_ident set ido_wartosc = ido_wartosc + 1 output inserted.ido_wartosc where ido_nazwa = '" + table + "'");
         }
 
         /// <summary>
@@ -43,7 +42,10 @@ namespace Pelmeto.Utils
         /// </summary>
         public void PrzyczynyKorektyToLookUp(LookUpEdit edit, string nullText, string firstText)
         {
-            DataTable table = MsSqlU.ExeComToDataTable("select pk_Id as Id, pk_Nazwa as Nazwa from sl_PrzyczynaKorekty order by pk_Nazwa");
+            DataTable table = new DataTable();
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Nazwa", typeof(string));
+            MsSqlU.ExeComToDataTable("select pk_Id as Id, pk_Nazwa as Nazwa from sl_PrzyczynaKorekty order by pk_Nazwa", table);
             DataRow first = table.NewRow();
             first["Id"] = 0;
             first["Nazwa"] = firstText;
