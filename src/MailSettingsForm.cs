@@ -521,12 +521,14 @@ public sealed class MailSettingsForm : FrmStandart
                     string pZapIn = $@"Update {AppConstants.Zzzqa_Obnonix_Ustawienia} set {DataSchema.SettingsFields.UsMailCopyUkr}='{EscapeSql(tbUkraina.Text)}',{DataSchema.SettingsFields.UsMailEmail}='{EscapeSql(tbNazwaW.Text)}',{DataSchema.SettingsFields.UsMailName}='{EscapeSql(tbPort.Text)}'
 ,{DataSchema.SettingsFields.UsMailPass}='{EscapeSql(PasswordCipher.ZaKoduj(tbEmail.Text))}',{DataSchema.SettingsFields.UsMailPort}='{EscapeSql(tbHaslo.Text)}',{DataSchema.SettingsFields.UsMailSMTP}='{EscapeSql(tbAdsmtp.Text)}',{DataSchema.SettingsFields.UsMailUser}='{EscapeSql(tbUser.Text)}'
 ,{DataSchema.SettingsFields.UsSmsAdres}='{EscapeSql(tbHasloSMS.Text)}',{DataSchema.SettingsFields.UsSmsHaslo}='{EscapeSql(PasswordCipher.ZaKoduj(tbLogin.Text))}',{DataSchema.SettingsFields.UsSmsLogin}='{EscapeSql(tbSmsUser.Text)}',{DataSchema.SettingsFields.UsSmsPoleod}='{EscapeSql(tbLoginSMS.Text)}' ";
-                    MsSqlU.ExeCom(pZapIn);
+                    if (!MsSqlU.ExeCom(pZapIn))
+                        e.Cancel = true;
                 }
             }
             catch (Exception ex)
             {
                 MsgU.ErrorStandart(ex.Message);
+                e.Cancel = true;
             }
         }
     }
