@@ -247,16 +247,17 @@ internal sealed class DbSetupHelper {
 
     private static void ImportDefaultSettings() {
         try {
-            XmlReader reader = XmlReader.Create(Application.StartupPath + StringResources.DecryptString(-1848774924));
             DataTable dt = new DataTable();
-            dt.ReadXml(reader);
+            using (XmlReader reader = XmlReader.Create(Application.StartupPath + StringResources.DecryptString(-1848774924)))
+                dt.ReadXml(reader);
             if (dt.Rows.Count > 0) {
                 string sql = StringResources.DecryptString(-1848802111) + Pelmeto.tu.EnableFlag.Disabled;
                 if (MsSqlU.ExeCom(sql)) {
                     DataTableReader dtr = dt.CreateDataReader();
-                    SqlBulkCopy bulk = new SqlBulkCopy(MsSqlU.Connection);
-                    bulk.DestinationTableName = Pelmeto.tu.EnableFlag.Disabled.ToString();
-                    bulk.WriteToServer(dtr);
+                    using (SqlBulkCopy bulk = new SqlBulkCopy(MsSqlU.Connection)) {
+                        bulk.DestinationTableName = Pelmeto.tu.EnableFlag.Disabled.ToString();
+                        bulk.WriteToServer(dtr);
+                    }
                 }
             }
         } catch {}
