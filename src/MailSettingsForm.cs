@@ -14,25 +14,25 @@ public sealed class MailSettingsForm : FrmStandart
     XtraTabControl xtraTabControl2;
     LabelControl labelControl44;
     TextEdit tbUkraina;
-    TextEdit tbEmail;
+    TextEdit tbHaslo;
     LabelControl label65;
     LabelControl label64;
-    TextEdit tbHaslo;
+    TextEdit tbPort;
     LabelControl label66;
     LabelControl label60;
-    TextEdit tbNazwaW;
-    TextEdit tbPort;
+    TextEdit tbEmail;
+    TextEdit tbNazwa;
     LabelControl label54;
     LabelControl label55;
     LabelControl label56;
     TextEdit tbAdsmtp;
     TextEdit tbUser;
-    TextEdit tbLogin;
+    TextEdit tbHasloSMS;
     LabelControl label57;
     LabelControl label58;
-    TextEdit tbHasloSMS;
+    TextEdit tbAdresSMS;
+    TextEdit tbPoleodSMS;
     TextEdit tbLoginSMS;
-    TextEdit tbSmsUser;
     LabelControl label59;
     DXValidationProvider dxValidationProvider1;
     DXValidationProvider dxValidationProvider2;
@@ -55,23 +55,23 @@ public sealed class MailSettingsForm : FrmStandart
         components = new System.ComponentModel.Container();
         xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
         label65 = new LabelControl();
+        tbPoleodSMS = new TextEdit();
         tbLoginSMS = new TextEdit();
-        tbSmsUser = new TextEdit();
         label64 = new LabelControl();
         label58 = new LabelControl();
-        tbLogin = new TextEdit();
         tbHasloSMS = new TextEdit();
+        tbAdresSMS = new TextEdit();
         label59 = new LabelControl();
         xtraTabPage2 = new DevExpress.XtraTab.XtraTabPage();
         labelControl44 = new LabelControl();
         tbUkraina = new TextEdit();
-        tbNazwaW = new TextEdit();
+        tbEmail = new TextEdit();
         label66 = new LabelControl();
         label60 = new LabelControl();
-        tbHaslo = new TextEdit();
-        label56 = new LabelControl();
         tbPort = new TextEdit();
-        tbEmail = new TextEdit();
+        label56 = new LabelControl();
+        tbNazwa = new TextEdit();
+        tbHaslo = new TextEdit();
         label57 = new LabelControl();
         label55 = new LabelControl();
         label54 = new LabelControl();
@@ -81,16 +81,16 @@ public sealed class MailSettingsForm : FrmStandart
         dxValidationProvider1 = new DXValidationProvider(components);
         dxValidationProvider2 = new DXValidationProvider(components);
         xtraTabPage1.SuspendLayout();
+        ((System.ComponentModel.ISupportInitialize)tbPoleodSMS.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)tbLoginSMS.Properties).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)tbSmsUser.Properties).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)tbLogin.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)tbHasloSMS.Properties).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)tbAdresSMS.Properties).BeginInit();
         xtraTabPage2.SuspendLayout();
         ((System.ComponentModel.ISupportInitialize)tbUkraina.Properties).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)tbNazwaW.Properties).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)tbHaslo.Properties).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)tbPort.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)tbEmail.Properties).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)tbPort.Properties).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)tbNazwa.Properties).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)tbHaslo.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)tbUser.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)tbAdsmtp.Properties).BeginInit();
         ((System.ComponentModel.ISupportInitialize)xtraTabControl2).BeginInit();
@@ -110,12 +110,12 @@ public sealed class MailSettingsForm : FrmStandart
         // xtraTabPage1
         // 
         xtraTabPage1.Controls.Add(label65);
+        xtraTabPage1.Controls.Add(tbPoleodSMS);
         xtraTabPage1.Controls.Add(tbLoginSMS);
-        xtraTabPage1.Controls.Add(tbSmsUser);
         xtraTabPage1.Controls.Add(label64);
         xtraTabPage1.Controls.Add(label58);
-        xtraTabPage1.Controls.Add(tbLogin);
         xtraTabPage1.Controls.Add(tbHasloSMS);
+        xtraTabPage1.Controls.Add(tbAdresSMS);
         xtraTabPage1.Controls.Add(label59);
         xtraTabPage1.Name = "Sms";
         xtraTabPage1.Size = new System.Drawing.Size(306, 204);
@@ -133,27 +133,27 @@ public sealed class MailSettingsForm : FrmStandart
         label65.TabIndex = 55;
         label65.Text = "Pole odpowiedzi";
         // 
+        // tbPoleodSMS
+        // 
+        tbPoleodSMS.Location = new System.Drawing.Point(115, 68);
+        tbPoleodSMS.Name = "tbPoleodSMS";
+        tbPoleodSMS.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbPoleodSMS.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbPoleodSMS.Properties.Appearance.Options.UseFont = true;
+        tbPoleodSMS.Properties.Appearance.Options.UseForeColor = true;
+        tbPoleodSMS.Size = new System.Drawing.Size(175, 19);
+        tbPoleodSMS.TabIndex = 51;
+        // 
         // tbLoginSMS
         // 
-        tbLoginSMS.Location = new System.Drawing.Point(115, 68);
-        tbLoginSMS.Name = "tbLoginSMS";
+        tbLoginSMS.Location = new System.Drawing.Point(115, 18);
+        tbLoginSMS.Name = StringResources.DecryptString(-1848802613);
         tbLoginSMS.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
         tbLoginSMS.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
         tbLoginSMS.Properties.Appearance.Options.UseFont = true;
         tbLoginSMS.Properties.Appearance.Options.UseForeColor = true;
         tbLoginSMS.Size = new System.Drawing.Size(175, 19);
-        tbLoginSMS.TabIndex = 51;
-        // 
-        // tbSmsUser
-        // 
-        tbSmsUser.Location = new System.Drawing.Point(115, 18);
-        tbSmsUser.Name = StringResources.DecryptString(-1848802613);
-        tbSmsUser.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbSmsUser.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbSmsUser.Properties.Appearance.Options.UseFont = true;
-        tbSmsUser.Properties.Appearance.Options.UseForeColor = true;
-        tbSmsUser.Size = new System.Drawing.Size(175, 19);
-        tbSmsUser.TabIndex = 48;
+        tbLoginSMS.TabIndex = 48;
         // 
         // label64
         // 
@@ -180,29 +180,29 @@ public sealed class MailSettingsForm : FrmStandart
         label58.TabIndex = 50;
         label58.Text = "E_Mail";
         // 
-        // tbLogin
-        // 
-        tbLogin.Location = new System.Drawing.Point(115, 43);
-        tbLogin.Name = "tbLogin";
-        tbLogin.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbLogin.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbLogin.Properties.Appearance.Options.UseFont = true;
-        tbLogin.Properties.Appearance.Options.UseForeColor = true;
-        tbLogin.Properties.UseSystemPasswordChar = true;
-        tbLogin.Size = new System.Drawing.Size(175, 19);
-        tbLogin.TabIndex = 49;
-        // 
         // tbHasloSMS
         // 
-        tbHasloSMS.Location = new System.Drawing.Point(115, 93);
+        tbHasloSMS.Location = new System.Drawing.Point(115, 43);
         tbHasloSMS.Name = "tbHasloSMS";
         tbHasloSMS.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
         tbHasloSMS.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
         tbHasloSMS.Properties.Appearance.Options.UseFont = true;
         tbHasloSMS.Properties.Appearance.Options.UseForeColor = true;
+        tbHasloSMS.Properties.UseSystemPasswordChar = true;
         tbHasloSMS.Size = new System.Drawing.Size(175, 19);
-        tbHasloSMS.TabIndex = 54;
-        tbHasloSMS.Visible = false;
+        tbHasloSMS.TabIndex = 49;
+        // 
+        // tbAdresSMS
+        // 
+        tbAdresSMS.Location = new System.Drawing.Point(115, 93);
+        tbAdresSMS.Name = "tbAdresSMS";
+        tbAdresSMS.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbAdresSMS.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbAdresSMS.Properties.Appearance.Options.UseFont = true;
+        tbAdresSMS.Properties.Appearance.Options.UseForeColor = true;
+        tbAdresSMS.Size = new System.Drawing.Size(175, 19);
+        tbAdresSMS.TabIndex = 54;
+        tbAdresSMS.Visible = false;
         // 
         // label59
         // 
@@ -220,13 +220,13 @@ public sealed class MailSettingsForm : FrmStandart
         // 
         xtraTabPage2.Controls.Add(labelControl44);
         xtraTabPage2.Controls.Add(tbUkraina);
-        xtraTabPage2.Controls.Add(tbNazwaW);
+        xtraTabPage2.Controls.Add(tbEmail);
         xtraTabPage2.Controls.Add(label66);
         xtraTabPage2.Controls.Add(label60);
-        xtraTabPage2.Controls.Add(tbHaslo);
-        xtraTabPage2.Controls.Add(label56);
         xtraTabPage2.Controls.Add(tbPort);
-        xtraTabPage2.Controls.Add(tbEmail);
+        xtraTabPage2.Controls.Add(label56);
+        xtraTabPage2.Controls.Add(tbNazwa);
+        xtraTabPage2.Controls.Add(tbHaslo);
         xtraTabPage2.Controls.Add(label57);
         xtraTabPage2.Controls.Add(label55);
         xtraTabPage2.Controls.Add(label54);
@@ -261,17 +261,17 @@ public sealed class MailSettingsForm : FrmStandart
         tbUkraina.Size = new System.Drawing.Size(175, 19);
         tbUkraina.TabIndex = 707;
         // 
-        // tbNazwaW
+        // tbEmail
         // 
-        tbNazwaW.Location = new System.Drawing.Point(115, 18);
-        tbNazwaW.Name = "tbNazwaW";
-        tbNazwaW.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbNazwaW.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbNazwaW.Properties.Appearance.Options.UseFont = true;
-        tbNazwaW.Properties.Appearance.Options.UseForeColor = true;
-        tbNazwaW.Properties.MaxLength = 100;
-        tbNazwaW.Size = new System.Drawing.Size(175, 19);
-        tbNazwaW.TabIndex = 524;
+        tbEmail.Location = new System.Drawing.Point(115, 18);
+        tbEmail.Name = "tbEmail";
+        tbEmail.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbEmail.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbEmail.Properties.Appearance.Options.UseFont = true;
+        tbEmail.Properties.Appearance.Options.UseForeColor = true;
+        tbEmail.Properties.MaxLength = 100;
+        tbEmail.Size = new System.Drawing.Size(175, 19);
+        tbEmail.TabIndex = 524;
         // 
         // label66
         // 
@@ -297,18 +297,18 @@ public sealed class MailSettingsForm : FrmStandart
         label60.TabIndex = 535;
         label60.Text = StringResources.DecryptString(-1848801488);
         // 
-        // tbHaslo
+        // tbPort
         // 
-        tbHaslo.EditValue = "t10r10";
-        tbHaslo.Location = new System.Drawing.Point(115, 68);
-        tbHaslo.Name = "tbHaslo";
-        tbHaslo.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbHaslo.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbHaslo.Properties.Appearance.Options.UseFont = true;
-        tbHaslo.Properties.Appearance.Options.UseForeColor = true;
-        tbHaslo.Properties.MaxLength = 5;
-        tbHaslo.Size = new System.Drawing.Size(43, 19);
-        tbHaslo.TabIndex = 526;
+        tbPort.EditValue = "t10r10";
+        tbPort.Location = new System.Drawing.Point(115, 68);
+        tbPort.Name = "tbPort";
+        tbPort.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbPort.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbPort.Properties.Appearance.Options.UseFont = true;
+        tbPort.Properties.Appearance.Options.UseForeColor = true;
+        tbPort.Properties.MaxLength = 5;
+        tbPort.Size = new System.Drawing.Size(43, 19);
+        tbPort.TabIndex = 526;
         // 
         // label56
         // 
@@ -322,29 +322,29 @@ public sealed class MailSettingsForm : FrmStandart
         label56.TabIndex = 531;
         label56.Text = "E_Mail";
         // 
-        // tbPort
+        // tbNazwa
         // 
-        tbPort.Location = new System.Drawing.Point(115, 143);
-        tbPort.Name = "tbPort";
-        tbPort.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbPort.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbPort.Properties.Appearance.Options.UseFont = true;
-        tbPort.Properties.Appearance.Options.UseForeColor = true;
-        tbPort.Size = new System.Drawing.Size(175, 19);
-        tbPort.TabIndex = 533;
+        tbNazwa.Location = new System.Drawing.Point(115, 143);
+        tbNazwa.Name = "tbNazwa";
+        tbNazwa.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbNazwa.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbNazwa.Properties.Appearance.Options.UseFont = true;
+        tbNazwa.Properties.Appearance.Options.UseForeColor = true;
+        tbNazwa.Size = new System.Drawing.Size(175, 19);
+        tbNazwa.TabIndex = 533;
         // 
-        // tbEmail
+        // tbHaslo
         // 
-        tbEmail.Location = new System.Drawing.Point(115, 118);
-        tbEmail.Name = "tbEmail";
-        tbEmail.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-        tbEmail.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-        tbEmail.Properties.Appearance.Options.UseFont = true;
-        tbEmail.Properties.Appearance.Options.UseForeColor = true;
-        tbEmail.Properties.MaxLength = 100;
-        tbEmail.Properties.UseSystemPasswordChar = true;
-        tbEmail.Size = new System.Drawing.Size(175, 19);
-        tbEmail.TabIndex = 528;
+        tbHaslo.Location = new System.Drawing.Point(115, 118);
+        tbHaslo.Name = "tbHaslo";
+        tbHaslo.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        tbHaslo.Properties.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
+        tbHaslo.Properties.Appearance.Options.UseFont = true;
+        tbHaslo.Properties.Appearance.Options.UseForeColor = true;
+        tbHaslo.Properties.MaxLength = 100;
+        tbHaslo.Properties.UseSystemPasswordChar = true;
+        tbHaslo.Size = new System.Drawing.Size(175, 19);
+        tbHaslo.TabIndex = 528;
         // 
         // label57
         // 
@@ -430,17 +430,17 @@ public sealed class MailSettingsForm : FrmStandart
         Controls.SetChildIndex(btnOk, 0);
         Controls.SetChildIndex(btnCancel, 0);
         xtraTabPage1.ResumeLayout(false);
+        ((System.ComponentModel.ISupportInitialize)tbPoleodSMS.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)tbLoginSMS.Properties).EndInit();
-        ((System.ComponentModel.ISupportInitialize)tbSmsUser.Properties).EndInit();
-        ((System.ComponentModel.ISupportInitialize)tbLogin.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)tbHasloSMS.Properties).EndInit();
+        ((System.ComponentModel.ISupportInitialize)tbAdresSMS.Properties).EndInit();
         xtraTabPage2.ResumeLayout(false);
         xtraTabPage2.PerformLayout();
         ((System.ComponentModel.ISupportInitialize)tbUkraina.Properties).EndInit();
-        ((System.ComponentModel.ISupportInitialize)tbNazwaW.Properties).EndInit();
-        ((System.ComponentModel.ISupportInitialize)tbHaslo.Properties).EndInit();
-        ((System.ComponentModel.ISupportInitialize)tbPort.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)tbEmail.Properties).EndInit();
+        ((System.ComponentModel.ISupportInitialize)tbPort.Properties).EndInit();
+        ((System.ComponentModel.ISupportInitialize)tbNazwa.Properties).EndInit();
+        ((System.ComponentModel.ISupportInitialize)tbHaslo.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)tbUser.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)tbAdsmtp.Properties).EndInit();
         ((System.ComponentModel.ISupportInitialize)xtraTabControl2).EndInit();
@@ -453,21 +453,21 @@ public sealed class MailSettingsForm : FrmStandart
     {
         //  NiePuste
         VrNiePuste oNiePuste = new VrNiePuste();
-        dxValidationProvider1.SetValidationRule(tbNazwaW, oNiePuste);
+        dxValidationProvider1.SetValidationRule(tbEmail, oNiePuste);
         dxValidationProvider1.SetValidationRule(tbAdsmtp, oNiePuste);
         dxValidationProvider1.SetValidationRule(tbUser, oNiePuste);
-        dxValidationProvider1.SetValidationRule(tbEmail, oNiePuste);
         dxValidationProvider1.SetValidationRule(tbHaslo, oNiePuste);
+        dxValidationProvider1.SetValidationRule(tbPort, oNiePuste);
         dxValidationProvider1.SetValidationRule(tbUkraina, oNiePuste);
-        dxValidationProvider2.SetValidationRule(tbSmsUser, oNiePuste);
-        dxValidationProvider2.SetValidationRule(tbLogin, oNiePuste);
+        dxValidationProvider2.SetValidationRule(tbLoginSMS, oNiePuste);
+        dxValidationProvider2.SetValidationRule(tbHasloSMS, oNiePuste);
         //E_mail
         VrEmail oEmail = new VrEmail(false);
-        dxValidationProvider1.SetValidationRule(tbNazwaW, oEmail);
+        dxValidationProvider1.SetValidationRule(tbEmail, oEmail);
         dxValidationProvider1.SetValidationRule(tbUkraina, oEmail);
         //Liczba Całkowita
         VrLiczbaInt oLiczbaInt = new VrLiczbaInt();
-        dxValidationProvider1.SetValidationRule(tbHaslo, oLiczbaInt);
+        dxValidationProvider1.SetValidationRule(tbPort, oLiczbaInt);
     }
     static string EscapeSql(string value)
     {
@@ -478,18 +478,18 @@ public sealed class MailSettingsForm : FrmStandart
         string pZap = $"Select * from {AppConstants.Zzzqa_Obnonix_Ustawienia} where {DataSchema.SettingsFields.UsId}" + StringResources.DecryptString(-1848794646);
         DataRow dr = MsSqlU.ExeComToDataRow(pZap);
         //mail
-        tbNazwaW.Text = dr[DataSchema.SettingsFields.UsMailEmail.ToString()].ToString();
+        tbEmail.Text = dr[DataSchema.SettingsFields.UsMailEmail.ToString()].ToString();
         tbAdsmtp.Text = dr[DataSchema.SettingsFields.UsMailSMTP.ToString()].ToString();
         tbUser.Text = dr[DataSchema.SettingsFields.UsMailUser.ToString()].ToString();
-        tbEmail.Text = PasswordCipher.OdKoduj(dr[DataSchema.SettingsFields.UsMailPass.ToString()].ToString());
-        tbHaslo.Text = dr[DataSchema.SettingsFields.UsMailPort.ToString()].ToString();
-        tbPort.Text = dr[DataSchema.SettingsFields.UsMailName.ToString()].ToString();
+        tbHaslo.Text = PasswordCipher.OdKoduj(dr[DataSchema.SettingsFields.UsMailPass.ToString()].ToString());
+        tbPort.Text = dr[DataSchema.SettingsFields.UsMailPort.ToString()].ToString();
+        tbNazwa.Text = dr[DataSchema.SettingsFields.UsMailName.ToString()].ToString();
         tbUkraina.Text = dr[DataSchema.SettingsFields.UsMailCopyUkr.ToString()].ToString();
         //sms
-        tbHasloSMS.Text = dr[DataSchema.SettingsFields.UsSmsAdres.ToString()].ToString();
-        tbLogin.Text = PasswordCipher.OdKoduj(dr[DataSchema.SettingsFields.UsSmsHaslo.ToString()].ToString());
-        tbSmsUser.Text = dr[DataSchema.SettingsFields.UsSmsLogin.ToString()].ToString();
-        tbLoginSMS.Text = dr[DataSchema.SettingsFields.UsSmsPoleod.ToString()].ToString();
+        tbAdresSMS.Text = dr[DataSchema.SettingsFields.UsSmsAdres.ToString()].ToString();
+        tbHasloSMS.Text = PasswordCipher.OdKoduj(dr[DataSchema.SettingsFields.UsSmsHaslo.ToString()].ToString());
+        tbLoginSMS.Text = dr[DataSchema.SettingsFields.UsSmsLogin.ToString()].ToString();
+        tbPoleodSMS.Text = dr[DataSchema.SettingsFields.UsSmsPoleod.ToString()].ToString();
     }
     void WysylkaForm_FormClosing(object sender, FormClosingEventArgs e)
     {
@@ -518,9 +518,9 @@ public sealed class MailSettingsForm : FrmStandart
                 }
                 if (!e.Cancel)
                 {
-                    string pZapIn = $@"Update {AppConstants.Zzzqa_Obnonix_Ustawienia} set {DataSchema.SettingsFields.UsMailCopyUkr}='{EscapeSql(tbUkraina.Text)}',{DataSchema.SettingsFields.UsMailEmail}='{EscapeSql(tbNazwaW.Text)}',{DataSchema.SettingsFields.UsMailName}='{EscapeSql(tbPort.Text)}'
-,{DataSchema.SettingsFields.UsMailPass}='{EscapeSql(PasswordCipher.ZaKoduj(tbEmail.Text))}',{DataSchema.SettingsFields.UsMailPort}='{EscapeSql(tbHaslo.Text)}',{DataSchema.SettingsFields.UsMailSMTP}='{EscapeSql(tbAdsmtp.Text)}',{DataSchema.SettingsFields.UsMailUser}='{EscapeSql(tbUser.Text)}'
-,{DataSchema.SettingsFields.UsSmsAdres}='{EscapeSql(tbHasloSMS.Text)}',{DataSchema.SettingsFields.UsSmsHaslo}='{EscapeSql(PasswordCipher.ZaKoduj(tbLogin.Text))}',{DataSchema.SettingsFields.UsSmsLogin}='{EscapeSql(tbSmsUser.Text)}',{DataSchema.SettingsFields.UsSmsPoleod}='{EscapeSql(tbLoginSMS.Text)}' ";
+                    string pZapIn = $@"Update {AppConstants.Zzzqa_Obnonix_Ustawienia} set {DataSchema.SettingsFields.UsMailCopyUkr}='{EscapeSql(tbUkraina.Text)}',{DataSchema.SettingsFields.UsMailEmail}='{EscapeSql(tbEmail.Text)}',{DataSchema.SettingsFields.UsMailName}='{EscapeSql(tbNazwa.Text)}'
+,{DataSchema.SettingsFields.UsMailPass}='{EscapeSql(PasswordCipher.ZaKoduj(tbHaslo.Text))}',{DataSchema.SettingsFields.UsMailPort}='{EscapeSql(tbPort.Text)}',{DataSchema.SettingsFields.UsMailSMTP}='{EscapeSql(tbAdsmtp.Text)}',{DataSchema.SettingsFields.UsMailUser}='{EscapeSql(tbUser.Text)}'
+,{DataSchema.SettingsFields.UsSmsAdres}='{EscapeSql(tbAdresSMS.Text)}',{DataSchema.SettingsFields.UsSmsHaslo}='{EscapeSql(PasswordCipher.ZaKoduj(tbHasloSMS.Text))}',{DataSchema.SettingsFields.UsSmsLogin}='{EscapeSql(tbLoginSMS.Text)}',{DataSchema.SettingsFields.UsSmsPoleod}='{EscapeSql(tbPoleodSMS.Text)}' ";
                     if (!MsSqlU.ExeCom(pZapIn))
                         e.Cancel = true;
                 }

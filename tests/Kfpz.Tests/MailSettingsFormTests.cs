@@ -11,15 +11,15 @@ namespace Kfpz.Tests
     {
         static void Fill(Form form, string email, string port)
         {
-            Ui.Field<TextEdit>(form, "tbNazwaW").Text = email;
+            Ui.Field<TextEdit>(form, "tbEmail").Text = email;
             Ui.Field<TextEdit>(form, "tbAdsmtp").Text = "smtp.kasztan.example";
             Ui.Field<TextEdit>(form, "tbUser").Text = "faktury";
-            Ui.Field<TextEdit>(form, "tbEmail").Text = "Hasło źdźbło";
-            Ui.Field<TextEdit>(form, "tbHaslo").Text = port;
-            Ui.Field<TextEdit>(form, "tbPort").Text = "Skrzynka";
+            Ui.Field<TextEdit>(form, "tbHaslo").Text = "Hasło źdźbło";
+            Ui.Field<TextEdit>(form, "tbPort").Text = port;
+            Ui.Field<TextEdit>(form, "tbNazwa").Text = "Skrzynka";
             Ui.Field<TextEdit>(form, "tbUkraina").Text = "kopia@kasztan.example";
-            Ui.Field<TextEdit>(form, "tbSmsUser").Text = "sms";
-            Ui.Field<TextEdit>(form, "tbLogin").Text = "tajne SMS";
+            Ui.Field<TextEdit>(form, "tbLoginSMS").Text = "sms";
+            Ui.Field<TextEdit>(form, "tbHasloSMS").Text = "tajne SMS";
         }
 
         static string Error(Form form, string provider, string edit)
@@ -37,9 +37,9 @@ namespace Kfpz.Tests
                 Form form = Program.CreateDialog(new[] { "MailSettingsForm" });
                 DialogResult result = Ui.Show(form, () =>
                 {
-                    Assert.Equal("stare@kasztan.example", Ui.Field<TextEdit>(form, "tbNazwaW").Text);
-                    Assert.Equal("stare hasło", Ui.Field<TextEdit>(form, "tbEmail").Text);
-                    Assert.Equal("sms1", Ui.Field<TextEdit>(form, "tbLogin").Text);
+                    Assert.Equal("stare@kasztan.example", Ui.Field<TextEdit>(form, "tbEmail").Text);
+                    Assert.Equal("stare hasło", Ui.Field<TextEdit>(form, "tbHaslo").Text);
+                    Assert.Equal("sms1", Ui.Field<TextEdit>(form, "tbHasloSMS").Text);
                     Fill(form, "faktury@kasztan.example", "587");
                     Ui.ClickOk(form);
                 });
@@ -68,8 +68,8 @@ namespace Kfpz.Tests
                     Ui.Field<TextEdit>(form, "tbUser").Text = " ";
                     Ui.ClickOk(form);
                     Assert.Equal(DialogResult.None, form.DialogResult);
-                    Assert.Equal("Nieprawidłowy adres e-mail", Error(form, "dxValidationProvider1", "tbNazwaW"));
-                    Assert.Equal("Wymagana liczba całkowita", Error(form, "dxValidationProvider1", "tbHaslo"));
+                    Assert.Equal("Nieprawidłowy adres e-mail", Error(form, "dxValidationProvider1", "tbEmail"));
+                    Assert.Equal("Wymagana liczba całkowita", Error(form, "dxValidationProvider1", "tbPort"));
                     Assert.Equal("Pole nie może być puste", Error(form, "dxValidationProvider1", "tbUser"));
                     Assert.Equal("", Error(form, "dxValidationProvider1", "tbUkraina"));
                     Assert.Null(db.Value("select UsMailEmail from Zzzqa_Obnonix_Ustawienia") as string);
@@ -91,11 +91,11 @@ namespace Kfpz.Tests
                 Ui.Show(form, () =>
                 {
                     Fill(form, "faktury@kasztan.example", "25");
-                    Ui.Field<TextEdit>(form, "tbSmsUser").Text = "";
+                    Ui.Field<TextEdit>(form, "tbLoginSMS").Text = "";
                     Ui.ClickOk(form);
                     Assert.Equal(DialogResult.None, form.DialogResult);
                     Assert.Same(Ui.Field<object>(form, "xtraTabPage1"), Ui.Field<DevExpress.XtraTab.XtraTabControl>(form, "xtraTabControl2").SelectedTabPage);
-                    Assert.Equal("Pole nie może być puste", Error(form, "dxValidationProvider2", "tbSmsUser"));
+                    Assert.Equal("Pole nie może być puste", Error(form, "dxValidationProvider2", "tbLoginSMS"));
                 });
                 Assert.Single(ui.Messages);
                 Assert.True(db.Value("select UsMailEmail from Zzzqa_Obnonix_Ustawienia") is System.DBNull);
