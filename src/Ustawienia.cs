@@ -26,13 +26,13 @@ public sealed class AlgorithmSettingsForm : FrmStandart
         VrDirExists check = new VrDirExists();
     }
 
-    void f_Load(object sender, EventArgs e)
+    void AlgorithmSettingsForm_Load(object sender, EventArgs e)
     {
-        foreach (LabelFormatter.KfsAlgorithm kk in Enum.GetValues(typeof(LabelFormatter.KfsAlgorithm)))
-            if (kk != LabelFormatter.KfsAlgorithm.All)
-                lueAlg.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LabelFormatter.GetLabel(kk), (int)kk));
+        foreach (LabelFormatter.KfsAlgorithm algorithm in Enum.GetValues(typeof(LabelFormatter.KfsAlgorithm)))
+            if (algorithm != LabelFormatter.KfsAlgorithm.All)
+                lueAlg.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LabelFormatter.GetLabel(algorithm), (int)algorithm));
 
-        lueAlg.EditValue = 1;
+        lueAlg.EditValue = (int)LabelFormatter.KfsAlgorithm.BezOgraniczen;
 
         string
         sel = "select * from " + AppConstants.Zzzqa_Kfpz_Ustawienia
@@ -43,7 +43,7 @@ public sealed class AlgorithmSettingsForm : FrmStandart
 
     }
 
-    void f_fc(object sender, FormClosingEventArgs e)
+    void AlgorithmSettingsForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (DialogResult == DialogResult.OK)
         {
@@ -114,7 +114,7 @@ public sealed class AlgorithmSettingsForm : FrmStandart
        AlgorithmLabel.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
        AlgorithmLabel.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
        AlgorithmLabel.Location = new System.Drawing.Point(-6, 15);
-       AlgorithmLabel.Name = "lChooseShopTYpe";
+       AlgorithmLabel.Name = "AlgorithmLabel";
        AlgorithmLabel.Size = new System.Drawing.Size(88, 13);
        AlgorithmLabel.TabIndex = 804;
        AlgorithmLabel.Text = "Wybierz algorytm:";
@@ -127,11 +127,11 @@ public sealed class AlgorithmSettingsForm : FrmStandart
        Controls.Add(lueAlg);
        Controls.Add(AlgorithmLabel);
        Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-       Name = "k";
+       Name = "AlgorithmSettingsForm";
        ShowIcon = true;
        Text = "Ustawienia";
-       Load += new System.EventHandler(f_Load);
-       FormClosing += new System.Windows.Forms.FormClosingEventHandler(f_fc);
+       Load += new System.EventHandler(AlgorithmSettingsForm_Load);
+       FormClosing += new System.Windows.Forms.FormClosingEventHandler(AlgorithmSettingsForm_FormClosing);
        Controls.SetChildIndex(btnOk, 0);
        Controls.SetChildIndex(btnCancel, 0);
        Controls.SetChildIndex(AlgorithmLabel, 0);
