@@ -15,14 +15,14 @@ public sealed class SalesInvoiceFilterForm : Pelmeto.Utils.FrmStandart
     private DevExpress.XtraEditors.LookUpEdit reasonLookUpEdit;
     private System.ComponentModel.IContainer components = null;
     //
-    public SalesInvoiceFilterForm(int dzienZakupLubSprzedazy)
+    public SalesInvoiceFilterForm(int payerId)
     {
         InitializeComponent();
         InitValidation();
         //
         Pelmeto.Utils.GeneralUtils.c.PrzyczynyKorektyToLookUp(reasonLookUpEdit, "b.can.Kto_Kodpi", "");
         //
-        documentKind = dzienZakupLubSprzedazy;
+        this.payerId = payerId;
         gridView = (grid.MainView) as DevExpress.XtraGrid.Views.Grid.GridView;
         gridView.RowCellClick += GridView_RowCellClick;
         dateFromEdit.EditValueChanged += DateEdit_EditValueChanged;
@@ -35,28 +35,23 @@ public sealed class SalesInvoiceFilterForm : Pelmeto.Utils.FrmStandart
     /// <returns></returns>
     public int GetReasonId()
     {
-        int ret = (int)reasonLookUpEdit.EditValue;
-        return ret;
+        return (int)reasonLookUpEdit.EditValue;
     }
     public bool IsOptionChecked()
     {
-        bool ret = optionCheckEdit.Checked;
-        return ret;
+        return optionCheckEdit.Checked;
     }
     public DateTime GetDateFrom()
     {
-        DateTime ret = dateFromEdit.DateTime;
-        return ret;
+        return dateFromEdit.DateTime;
     }
     public DateTime GetDateTo()
     {
-        DateTime ret = dateToEdit.DateTime;
-        return ret;
+        return dateToEdit.DateTime;
     }
     public System.Data.DataRow[] GetSelectedRows()
     {
-        System.Data.DataRow[] ret = selectedRows;
-        return ret;
+        return selectedRows;
     }
     #endregion
     #region  On
@@ -98,7 +93,7 @@ public sealed class SalesInvoiceFilterForm : Pelmeto.Utils.FrmStandart
     }
     private void RefreshDocuments()
     {
-        DbSetupHelper.LoadDocumentsWithStatus(grid, false, false, AppConstants.Zest_FakturySprzedarzy, documentKind, dateFromEdit.DateTime, dateToEdit.DateTime, true);
+        DbSetupHelper.LoadDocumentsWithStatus(grid, false, false, AppConstants.Zest_FakturySprzedarzy, payerId, dateFromEdit.DateTime, dateToEdit.DateTime, true);
     }
     private void Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
     {
@@ -119,7 +114,7 @@ public sealed class SalesInvoiceFilterForm : Pelmeto.Utils.FrmStandart
     #endregion
     //
     private System.Data.DataRow[] selectedRows = null;
-    private int documentKind = 0;
+    private int payerId = 0;
 
     protected override void Dispose(bool disposing)
     {
