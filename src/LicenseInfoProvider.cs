@@ -11,8 +11,7 @@ public sealed class LicenseInfoProvider : Pelmeto.Utils.GloU
     #region public
     public static string GetDefaultLicenseText()
     {
-        string ret = "[Zzzqa_Kfpz_Przyczyny]";
-        return ret;
+        return "[Zzzqa_Kfpz_Przyczyny]";
     }
     #endregion
     #region IntformacjaSuportu
@@ -20,8 +19,7 @@ public sealed class LicenseInfoProvider : Pelmeto.Utils.GloU
     {
         string strSQlCommand1 = "SELECT TOP 1 * FROM " + AppConstants.Zzzqa_Kfpz_Ustawienia + " WITH (NOLOCK) WHERE [UsId]= " + DataSchema.SettingsFields.UsId + ";";
         DataRow dane = Pelmeto.Utils.MsSqlU.ExeComToDataRow(strSQlCommand1);
-        string ret = BuildLicenseInfo(dane);
-        return ret;
+        return BuildLicenseInfo(dane);
     }
     public static string BuildLicenseInfo(DataRow dane)
     {
