@@ -14,7 +14,7 @@ public sealed class AboutForm : FrmStandart
     #region Kontrolki
 
     private LabelControl lblVersion;
-    private HyperLinkEdit lbq1;
+    private HyperLinkEdit lnkDarowizna;
     private LabelControl lblOpis;
     private LabelControl lbl_Copyright;
     private LabelControl lblTitle;
@@ -62,7 +62,7 @@ public sealed class AboutForm : FrmStandart
     {
         ComponentResourceManager resources = new ComponentResourceManager(typeof(AboutForm));
         lblVersion = new LabelControl();
-        lbq1 = new HyperLinkEdit();
+        lnkDarowizna = new HyperLinkEdit();
         lblOpis = new LabelControl();
         lbl_Copyright = new LabelControl();
         lblTitle = new LabelControl();
@@ -82,7 +82,7 @@ public sealed class AboutForm : FrmStandart
         lblEmail = new LabelControl();
         hyperLinkEdit1 = new HyperLinkEdit();
         lblInfo2 = new LabelControl();
-        ((ISupportInitialize)(lbq1.Properties)).BeginInit();
+        ((ISupportInitialize)(lnkDarowizna.Properties)).BeginInit();
         ((ISupportInitialize)(picLogo)).BeginInit();
         ((ISupportInitialize)(grpWlasciciel)).BeginInit();
         grpWlasciciel.SuspendLayout();
@@ -109,17 +109,17 @@ public sealed class AboutForm : FrmStandart
         lblVersion.TabIndex = 718;
         lblVersion.Text = StringResources.DecryptString(-1848788229);
         // 
-        // lbq1
+        // lnkDarowizna
         // 
-        lbq1.EditValue = StringResources.DecryptString(-1848788269);
-        lbq1.Location = new Point(12, 339);
-        lbq1.Name = StringResources.DecryptString(-1848788312);
-        lbq1.Properties.Appearance.BackColor = Color.Transparent;
-        lbq1.Properties.Appearance.Options.UseBackColor = true;
-        lbq1.Properties.BorderStyle = BorderStyles.NoBorder;
-        lbq1.Size = new Size(92, 18);
-        lbq1.TabIndex = 717;
-        lbq1.OpenLink += new OpenLinkEventHandler(lbq1_OpenLink_1);
+        lnkDarowizna.EditValue = StringResources.DecryptString(-1848788269);
+        lnkDarowizna.Location = new Point(12, 339);
+        lnkDarowizna.Name = StringResources.DecryptString(-1848788312);
+        lnkDarowizna.Properties.Appearance.BackColor = Color.Transparent;
+        lnkDarowizna.Properties.Appearance.Options.UseBackColor = true;
+        lnkDarowizna.Properties.BorderStyle = BorderStyles.NoBorder;
+        lnkDarowizna.Size = new Size(92, 18);
+        lnkDarowizna.TabIndex = 717;
+        lnkDarowizna.OpenLink += new OpenLinkEventHandler(lnkDarowizna_OpenLink);
         // 
         // lblOpis
         // 
@@ -307,7 +307,7 @@ public sealed class AboutForm : FrmStandart
         Controls.Add(grpProducent);
         Controls.Add(grpWlasciciel);
         Controls.Add(lblVersion);
-        Controls.Add(lbq1);
+        Controls.Add(lnkDarowizna);
         Controls.Add(lblOpis);
         Controls.Add(lbl_Copyright);
         Controls.Add(lblTitle);
@@ -321,11 +321,11 @@ public sealed class AboutForm : FrmStandart
         Controls.SetChildIndex(lblTitle, 0);
         Controls.SetChildIndex(lbl_Copyright, 0);
         Controls.SetChildIndex(lblOpis, 0);
-        Controls.SetChildIndex(lbq1, 0);
+        Controls.SetChildIndex(lnkDarowizna, 0);
         Controls.SetChildIndex(lblVersion, 0);
         Controls.SetChildIndex(grpWlasciciel, 0);
         Controls.SetChildIndex(grpProducent, 0);
-        ((ISupportInitialize)(lbq1.Properties)).EndInit();
+        ((ISupportInitialize)(lnkDarowizna.Properties)).EndInit();
         ((ISupportInitialize)(picLogo)).EndInit();
         ((ISupportInitialize)(grpWlasciciel)).EndInit();
         grpWlasciciel.ResumeLayout(false);
@@ -429,7 +429,7 @@ public sealed class AboutForm : FrmStandart
         }
     }
 
-    private void lbq1_OpenLink_1(object sender, OpenLinkEventArgs e)
+    private void lnkDarowizna_OpenLink(object sender, OpenLinkEventArgs e)
     {
         try
         {

@@ -11,11 +11,11 @@ using DevExpress.XtraEditors;
 using Pelmeto.Utils;
 
 public sealed class LicenseCheckForm : Pelmeto.Utils.FrmStandart {
-    public LicenseCheckForm(string iD) {
+    public LicenseCheckForm(string text) {
         InitializeComponent();           
         this.Text = "Logowanie";
         this.btnOk.Text = PasswordCipher.OdKoduj("Synchronizuj");
-        this.labelControl1.Text = iD;
+        this.labelControl1.Text = text;
     }
     private System.ComponentModel.IContainer components = null;
     private void LicenseCheckForm_Load(object sender, EventArgs e) {
